@@ -1,0 +1,126 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOLOR.ResultPresenter.ResultDataService.Interface;
+using LANNOLOR.ResultPresenter.ResultTocControl.Interface.TreeNodeData;
+using Xunit;
+
+namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
+{
+    public class TsFilePropertiesTests : IDisposable
+    {
+        private readonly Form _form = new Form();
+        private readonly TsFileControl _control = new TsFileControl { Dock = DockStyle.Fill };
+
+        public TsFilePropertiesTests()
+        {
+            _form.Controls.Add(_control);
+            _form.Show();
+        }
+
+        public void Dispose()
+        {
+            _form.Dispose();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        private void ClickProperties(TreeNode node, Action<TsFilePropertiesDialog> act)
+        {
+            _control.TsTocTree.HitedNode = node;
+            Ui.WhenShown(act);
+            _control.TsTocTree.ContextMenuStrip.Items["menuProperties"].PerformClick();
+        }
+
+        [Fact]
+        public void OkGivesTheNodeAndItsDatasetTheChosenPeriodStepAndDataTypes()
+        {
+            var file = TestFiles.Write(".res1d", 10);
+            var node = _control.TsTocTree.AddFile(file, null);
+
+            ClickProperties(node, dlg =>
+            {
+                Find<NumericUpDown>(dlg, "numericUpDownBegin").Value = 3;
+                Find<NumericUpDown>(dlg, "numericUpDownEnd").Value = 8;
+                Find<NumericUpDown>(dlg, "numericUpDownStep").Value = 2;
+                Find<TreeView>(dlg, "treeViewDataTypes2use").Nodes[0].Nodes[2].Checked = false;
+                Find<Button>(dlg, "buttonOk").PerformClick();
+            });
+
+            var properties = ((TsFileNode)node.Tag).FileProperties;
+            Assert.Equal(new[] { 3, 8, 2 }, new[] { properties.FirstTimeStep, properties.LastTimeStep, properties.TimeStep });
+            Assert.Equal(new DateTime(2024, 1, 1, 2, 0, 0), properties.BeginDate);
+            Assert.False(properties.DataTypesContained.Single(d => d.Key.Id == "WaterLevel").Value);
+            Assert.Equal(new[] { "Discharge", "FlowVelocity" }, node.Nodes.Cast<TreeNode>().Select(n => ((TsItemSet)n.Tag).Id));
+            Assert.Equal(new[] { 2, 4, 6 }, TestFiles.Dataset(file).GetDateTimes(false).Select(dt => dt.Hour));
+
+            ClickProperties(node, dlg =>
+            {
+                Find<NumericUpDown>(dlg, "numericUpDownStep").Value = 3;
+                Find<Button>(dlg, "buttonCancel").PerformClick();
+            });
+
+            Assert.Same(properties, ((TsFileNode)node.Tag).FileProperties);
+            Assert.Equal(2, properties.TimeStep);
+        }
+
+        [Fact]
+        public void StepsAndDatesFollowEachOtherAndBeginNeverPassesEnd()
+        {
+            var properties = ResultDataAcessor.Instance.OpenResultFile(TestFiles.Write(".res1d", 10));
+            using (var dlg = new TsFilePropertiesDialog(properties))
+            {
+                dlg.Show();
+                var begin = Find<NumericUpDown>(dlg, "numericUpDownBegin");
+                var end = Find<NumericUpDown>(dlg, "numericUpDownEnd");
+
+                begin.Value = 3;
+                Assert.Equal(properties.DateTimes[2], Find<DateTimePicker>(dlg, "dateTimePickerBegin").Value);
+
+                Find<DateTimePicker>(dlg, "dateTimePickerEnd").Value = properties.DateTimes[4].AddMinutes(20);
+                Assert.Equal(5, end.Value);
+                Assert.Equal(5, begin.Maximum);
+                Assert.Equal(3, end.Minimum);
+
+                Find<Button>(dlg, "buttonFullTime").PerformClick();
+                Assert.Equal(new decimal[] { 1, 10 }, new[] { begin.Value, end.Value });
+            }
+        }
+
+        [Fact]
+        public void UncheckingADataTypeUnchecksAndGreysTheOnesDerivedFromIt()
+        {
+            var properties = ResultDataAcessor.Instance.OpenResultFile(TestFiles.Write(".res1d", 2));
+            var tree = new Type2UseTreeview();
+            tree.SetupTypeTree(properties.DataTypesContained);
+            var group = tree.Nodes.Cast<TreeNode>().Single();
+            var discharge = group.Nodes[0];
+            var velocity = group.Nodes[1];
+            Assert.Equal("Hydraulic", group.Text);
+
+            discharge.Checked = false;
+            ClickCheckBox(tree, discharge);
+            Assert.False(velocity.Checked);
+            Assert.Equal(Color.Gray, velocity.ForeColor);
+            Assert.True(group.Checked);
+
+            discharge.Checked = true;
+            ClickCheckBox(tree, discharge);
+            Assert.Equal(Color.Black, velocity.ForeColor);
+
+            tree.Save2Data(properties.DataTypesContained);
+            Assert.Equal(new[] { true, false, true }, properties.DataTypesContained.Values);
+        }
+
+        private static void ClickCheckBox(TreeView tree, TreeNode node)
+        {
+            typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(tree, new object[] { new TreeViewEventArgs(node, TreeViewAction.ByMouse) });
+        }
+    }
+}
