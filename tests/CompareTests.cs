@@ -9,46 +9,32 @@ using Xunit;
 
 namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
 {
-    public class CompareTests : IDisposable
+    public class CompareTests : PanelTest
     {
-        private readonly Form _form = new Form();
-        private readonly TsFileControl _control = new TsFileControl { Dock = DockStyle.Fill };
-
-        public CompareTests()
-        {
-            _form.Controls.Add(_control);
-            _form.Show();
-        }
-
-        public void Dispose()
-        {
-            _form.Dispose();
-        }
-
         /// <summary>
         /// As the Compare with menu does: file 1 is the node the menu was opened on, file 2 the
         /// entry clicked.
         /// </summary>
         private void Compare(TreeNode node1, TreeNode node2)
         {
-            typeof(TsFileControl).GetProperty("CurrentTsFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_control, node1.Tag);
+            typeof(TsFileControl).GetProperty("CurrentTsFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Panel, node1.Tag);
             typeof(TsFileControl).GetMethod("OnCompareClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(_control, new object[] { new ToolStripMenuItem { Tag = node2.Tag }, EventArgs.Empty });
+                .Invoke(Panel, new object[] { new ToolStripMenuItem { Tag = node2.Tag }, EventArgs.Empty });
         }
 
         [Fact]
         public void CompareWritesFile1MinusFile2AndAddsIt()
         {
-            var node1 = _control.TsTocTree.AddFile(TestFiles.Write(".res1d", 3, 5), null);
+            var node1 = Tree.AddFile(TestFiles.Write(".res1d", 3, 5), null);
             var file2 = TestFiles.Write(".res1d", 3);
             File.WriteAllLines(file2, File.ReadAllLines(file2).Select(l => string.Join("\t", l.Split('\t').Take(l.StartsWith("item") ? 5 : 4))));
-            var node2 = _control.TsTocTree.AddFile(file2, null);
+            var node2 = Tree.AddFile(file2, null);
             var folder = Path.GetDirectoryName(((TsFileNode)node1.Tag).FilePath);
 
             Compare(node1, node2);
 
             var result = Path.Combine(folder, "result.res1d minus result.res1d");
-            var added = _control.TsTocTree.Nodes[2];
+            var added = Tree.Nodes[2];
             Assert.Equal("result.res1d minus result.res1d", added.Text);
             Assert.Equal(3, added.Nodes.Count);
             var compared = new ResultDatasetRes1D(result);
@@ -63,14 +49,14 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
             Assert.Contains("WaterLevel N2 is only in file 1", log);
 
             Compare(node1, node2);
-            Assert.Equal("result.res1d minus result (1).res1d", _control.TsTocTree.Nodes[3].Text);
+            Assert.Equal("result.res1d minus result (1).res1d", Tree.Nodes[3].Text);
         }
 
         [Fact]
         public void NoCommonDataTypeWritesNothing()
         {
-            var node1 = _control.TsTocTree.AddFile(TestFiles.Write(".res1d", 3), null);
-            var node2 = _control.TsTocTree.AddFile(TestFiles.Write(".res1d", 3), null);
+            var node1 = Tree.AddFile(TestFiles.Write(".res1d", 3), null);
+            var node2 = Tree.AddFile(TestFiles.Write(".res1d", 3), null);
             var properties = ((TsFileNode)node1.Tag).FileProperties;
             foreach (var dataType in properties.DataTypesContained.Keys.ToList())
                 properties.DataTypesContained[dataType] = false;
@@ -81,20 +67,20 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
 
             Assert.Equal("Comparing Files", caption);
             Assert.Single(Directory.GetFiles(Path.GetDirectoryName(properties.FilePath)));
-            Assert.Equal(2, _control.TsTocTree.Nodes.Count);
+            Assert.Equal(2, Tree.Nodes.Count);
         }
 
         [Fact]
         public void AnsweringNoToDifferentStepsWritesNothing()
         {
-            var node1 = _control.TsTocTree.AddFile(TestFiles.Write(".res1d", 3), null);
-            var node2 = _control.TsTocTree.AddFile(TestFiles.Write(".res1d", 6), null);
+            var node1 = Tree.AddFile(TestFiles.Write(".res1d", 3), null);
+            var node2 = Tree.AddFile(TestFiles.Write(".res1d", 6), null);
 
             Ui.AnswerMessageBox(DialogResult.No);
             Compare(node1, node2);
 
             Assert.Single(Directory.GetFiles(Path.GetDirectoryName(((TsFileNode)node1.Tag).FilePath)));
-            Assert.Equal(2, _control.TsTocTree.Nodes.Count);
+            Assert.Equal(2, Tree.Nodes.Count);
         }
     }
 }

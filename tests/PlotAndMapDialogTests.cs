@@ -8,46 +8,22 @@ using Xunit;
 
 namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
 {
-    public class PlotAndMapDialogTests : IDisposable
+    public class PlotAndMapDialogTests : PanelTest
     {
-        private readonly Form _form = new Form();
-        private readonly TsFileControl _control = new TsFileControl { Dock = DockStyle.Fill };
         private readonly List<TsDataId> _plotted = new List<TsDataId>();
         private readonly List<ResultMapLayer> _mapped = new List<ResultMapLayer>();
 
         public PlotAndMapDialogTests()
         {
-            _form.Controls.Add(_control);
-            _form.Show();
-            _control.NewTsPlot += (sender, e) => _plotted.AddRange(e.TsIds);
-            _control.NewResultMap += (sender, e) => _mapped.AddRange(e.Layers);
-        }
-
-        public void Dispose()
-        {
-            _form.Dispose();
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>
-        /// Right-clicks the node and clicks the menu entry; act answers the dialog it opens.
-        /// </summary>
-        private void ClickMenu<TDialog>(TreeNode node, string menu, Action<TDialog> act) where TDialog : Form
-        {
-            _control.TsTocTree.HitedNode = node;
-            Ui.WhenShown(act);
-            _control.TsTocTree.ContextMenuStrip.Items[menu].PerformClick();
+            Panel.NewTsPlot += (sender, e) => _plotted.AddRange(e.TsIds);
+            Panel.NewResultMap += (sender, e) => _mapped.AddRange(e.Layers);
         }
 
         [Fact]
         public void ChosenElementsOfTheRightClickedItemSetGoToNewTsPlot()
         {
-            _control.TsTocTree.AddFile(TestFiles.Write(".dfs0", 2), null);
-            var fileNode = _control.TsTocTree.AddFile(TestFiles.Write(".res1d", 2), null);
+            Tree.AddFile(TestFiles.Write(".dfs0", 2), null);
+            var fileNode = Tree.AddFile(TestFiles.Write(".res1d", 2), null);
             var waterLevel = fileNode.Nodes[2];
             var stayedOpen = false;
             object preselected = null;
@@ -71,8 +47,8 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
         [Fact]
         public void SelectInMapRaisesNewTsPlotWithThePickedElement()
         {
-            var fileNode = _control.TsTocTree.AddFile(TestFiles.Write(".res1d", 2), null);
-            _control.PickTsIdFromMap += (sender, e) =>
+            var fileNode = Tree.AddFile(TestFiles.Write(".res1d", 2), null);
+            Panel.PickTsIdFromMap += (sender, e) =>
                 e.PickedCallback(new List<TsDataId> { new TsDataId { TsFile = e.TsFile, ItemSet = e.ItemSet, ElementId = e.ItemSet.ElementIds.Last() } });
 
             ClickMenu<DialogAddTSItems>(fileNode.Nodes[0], "menuNewTSPlot", dlg => Find<Button>(dlg, "buttonMap").PerformClick());
@@ -106,7 +82,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
         [Fact]
         public void NewResultMapCarriesTheChosenLayer()
         {
-            var fileNode = _control.TsTocTree.AddFile(TestFiles.Write(".res1d", 2), null);
+            var fileNode = Tree.AddFile(TestFiles.Write(".res1d", 2), null);
             var discharge = fileNode.Nodes[0];
 
             ClickMenu<DialogAddResultMap>(discharge, "menuNewResultMap", dlg =>

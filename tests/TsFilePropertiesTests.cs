@@ -9,41 +9,15 @@ using Xunit;
 
 namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
 {
-    public class TsFilePropertiesTests : IDisposable
+    public class TsFilePropertiesTests : PanelTest
     {
-        private readonly Form _form = new Form();
-        private readonly TsFileControl _control = new TsFileControl { Dock = DockStyle.Fill };
-
-        public TsFilePropertiesTests()
-        {
-            _form.Controls.Add(_control);
-            _form.Show();
-        }
-
-        public void Dispose()
-        {
-            _form.Dispose();
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        private void ClickProperties(TreeNode node, Action<TsFilePropertiesDialog> act)
-        {
-            _control.TsTocTree.HitedNode = node;
-            Ui.WhenShown(act);
-            _control.TsTocTree.ContextMenuStrip.Items["menuProperties"].PerformClick();
-        }
-
         [Fact]
         public void OkGivesTheNodeAndItsDatasetTheChosenPeriodStepAndDataTypes()
         {
             var file = TestFiles.Write(".res1d", 10);
-            var node = _control.TsTocTree.AddFile(file, null);
+            var node = Tree.AddFile(file, null);
 
-            ClickProperties(node, dlg =>
+            ClickMenu<TsFilePropertiesDialog>(node, "menuProperties", dlg =>
             {
                 Find<NumericUpDown>(dlg, "numericUpDownBegin").Value = 3;
                 Find<NumericUpDown>(dlg, "numericUpDownEnd").Value = 8;
@@ -59,7 +33,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
             Assert.Equal(new[] { "Discharge", "FlowVelocity" }, node.Nodes.Cast<TreeNode>().Select(n => ((TsItemSet)n.Tag).Id));
             Assert.Equal(new[] { 2, 4, 6 }, TestFiles.Dataset(file).GetDateTimes(false).Select(dt => dt.Hour));
 
-            ClickProperties(node, dlg =>
+            ClickMenu<TsFilePropertiesDialog>(node, "menuProperties", dlg =>
             {
                 Find<NumericUpDown>(dlg, "numericUpDownStep").Value = 3;
                 Find<Button>(dlg, "buttonCancel").PerformClick();

@@ -10,27 +10,8 @@ using Xunit;
 
 namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
 {
-    public class TsFileTreeTests : IDisposable
+    public class TsFileTreeTests : PanelTest
     {
-        private readonly Form _form = new Form();
-        private readonly TsFileControl _control = new TsFileControl { Dock = DockStyle.Fill };
-
-        public TsFileTreeTests()
-        {
-            _form.Controls.Add(_control);
-            _form.Show();
-        }
-
-        private TsFileTree Tree
-        {
-            get { return _control.TsTocTree; }
-        }
-
-        public void Dispose()
-        {
-            _form.Dispose();
-        }
-
         private static TsFileNode Data(TreeNode node)
         {
             return (TsFileNode)node.Tag;

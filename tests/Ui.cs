@@ -55,3 +55,46 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
         }
     }
 }
+
+namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
+{
+    /// <summary>
+    /// A shown form with the result-file panel, as the host places it.
+    /// </summary>
+    public abstract class PanelTest : IDisposable
+    {
+        private readonly Form _form = new Form();
+        protected readonly TsFileControl Panel = new TsFileControl { Dock = DockStyle.Fill };
+
+        protected PanelTest()
+        {
+            _form.Controls.Add(Panel);
+            _form.Show();
+        }
+
+        protected TsFileTree Tree
+        {
+            get { return Panel.TsTocTree; }
+        }
+
+        public void Dispose()
+        {
+            _form.Dispose();
+        }
+
+        protected static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Right-clicks the node and clicks the menu entry; act answers the dialog it opens.
+        /// </summary>
+        protected void ClickMenu<TDialog>(TreeNode node, string menu, Action<TDialog> act) where TDialog : Form
+        {
+            Tree.HitedNode = node;
+            Ui.WhenShown(act);
+            Tree.ContextMenuStrip.Items[menu].PerformClick();
+        }
+    }
+}
