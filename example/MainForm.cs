@@ -16,7 +16,7 @@ namespace Example
     {
         private readonly AnimationBar _animationBar = new AnimationBar { Dock = DockStyle.Top };
         private readonly TsFileControl _tsFileControl = new TsFileControl { Dock = DockStyle.Left };
-        private readonly ListBox _log = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };
+        private readonly ListBox _log = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true, AllowDrop = true };
 
         public MainForm()
         {
@@ -55,6 +55,14 @@ namespace Example
             {
                 var axis = AnimateService.Instance.TimeAxes.Values.FirstOrDefault(a => a.Count >= e.Value);
                 Log("Step {0}: {1}", e.Value, e.Value > 0 && axis != null ? axis[e.Value - 1].ToString("G") : string.Empty);
+            };
+            // The panel's drag out of the tree carries the file's properties, as a plot or the map takes them.
+            _log.DragEnter += (sender, e) => e.Effect =
+                e.Data.GetDataPresent(typeof(TsFileProperties)) ? DragDropEffects.Copy : DragDropEffects.None;
+            _log.DragDrop += (sender, e) =>
+            {
+                var file = (TsFileProperties)e.Data.GetData(typeof(TsFileProperties));
+                Log("Dropped: {0} {1}", file, string.Join(", ", file.DataTypesContained.Where(d => d.Value).Select(d => d.Key)));
             };
             AnimateService.Instance.AnimationStateChanged += (sender, e) =>
                 _tsFileControl.AnimationLock = e.Value != AnimateState.Playing;
