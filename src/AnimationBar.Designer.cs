@@ -17,6 +17,14 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // The shared services outlive the bar, so it leaves them before it goes.
+                _animateService.AnimationAxesChanged -= AnimateService_AnimationAxesChanged;
+                LANNOLOR.MapSuite.DesktopEdition.AsyncAnimationManager.AnimationFinished -= AsyncAnimationManager_AnimationFinished;
+                LANNOLOR.MapSuite.DesktopEdition.AsyncAnimationManager.AnimTimer -= UpdateTimeStep;
+                _animTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

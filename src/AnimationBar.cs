@@ -89,7 +89,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             _animateService = AnimateService.Instance;
             // Any change of animation axes on the shared service resets this bar to step 0 and
             // stopped.
-            _animateService.AnimationAxesChanged += (sender, e) => AnimationReset();
+            _animateService.AnimationAxesChanged += AnimateService_AnimationAxesChanged;
             _animTimer = new System.Threading.Timer(MoveTimeStep);
             AniButtonDic = new Dictionary<ToolStripButton, AniBarButton>()
             {
@@ -116,6 +116,11 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                item.Key.Enabled = false;
                item.Key.Click += AniButton_Click;
            } 
+        }
+
+        private void AnimateService_AnimationAxesChanged(object sender, EventArgs e)
+        {
+            AnimationReset();
         }
 
         private void AniButton_Click(object sender, EventArgs e)

@@ -29,16 +29,17 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
         }
 
         /// <summary>
-        /// Files are matched by FilePath, not by reference; returns -1 when nothing was preselected
-        /// or it is no longer open.
+        /// Files are matched by FilePath, not by reference, in the list the dialog shows; returns -1
+        /// when nothing was preselected or it is not listed.
         /// </summary>
         public int SelectedFileIndex()
         {
             if (_tsFileSelected != null)
             {
-                for (int i = 0; i < TSFilesOpened.Count; i++)
+                var files = GetTsFileList();
+                for (int i = 0; i < files.Count; i++)
                 {
-                    if (TSFilesOpened[i].FilePath == _tsFileSelected.FilePath)
+                    if (files[i].FilePath == _tsFileSelected.FilePath)
                         return i;
                 }
             }

@@ -215,9 +215,11 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 
                 if (watcher != null)
                 {
+                    watcher.Created -= watcher_Changed;
                     watcher.Changed -= watcher_Changed;
                     watcher.Deleted -= watcher_Changed;
                     watcher.Renamed -= watcher_Renamed;
+                    watcher.Dispose();
                     // The watcher is taken out of the folder map, so the next GetWatcher for this
                     // folder and extension creates a new one.
                     _folderExtensionWatcher[filefolder].Remove(extension);
@@ -246,6 +248,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                         extensionWaterDic.Value.Changed -= watcher_Changed;
                         extensionWaterDic.Value.Deleted -= watcher_Changed;
                         extensionWaterDic.Value.Renamed -= watcher_Renamed;
+                        extensionWaterDic.Value.Dispose();
                     } 
                 }               
                 pair.Value.Clear(); 

@@ -152,10 +152,10 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             Dictionary<string, TsTimeAxis> axesDict = new Dictionary<string, TsTimeAxis>();
             foreach (var file in fileList)
             {
-                // Reaching a file that is not animated or not loaded ends the whole method, so
-                // OnApplyAxesChange is not raised for any file in the list.
+                // A file that is not animated or not loaded is skipped; the others still get
+                // their axes.
                 if (!AnimateService.Instance.AnimatedFiles.Contains(file) || !_tsDataServer.Exists(file))
-                    return;
+                    continue;
                 axesDict.Add(file, new TsTimeAxis { _tsDataServer.Get(file).GetDateTimes(false).ToList() });
             }
 

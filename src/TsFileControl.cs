@@ -56,20 +56,22 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
         /// </summary>
         private string BrowserTsFile()
         {
-            var dlg = new OpenFileDialog
+            using (var dlg = new OpenFileDialog
             {
                 InitialDirectory = "C://",
                 Title = Properties.Resources.BrowserTsFile_Open_file_Dlg,
                 Filter =
                     @"All results(*.prf;*.crf;*.bbf;*.nof;*.nrf;*.trf;*.srf;*.smr;*.pmr;*.xrf;*.iir;*.erf;*.res1d;*.res;*.ffr;*.whr;*.dfs2;*.dfs0)|*.prf;*.crf;*.bbf;*.nof;*.nrf;*.trf;*.srf;*.smr;*.pmr;*.xrf;*.iir;*.erf;*.res1d;*.res;*.ffr;*.whr;*.dfs2;*.dfs0|"
-                        + @"MOUSE results(*.prf;*.crf;*.bbf;*.nof;*.nrf;*.trf;*.srf;*.smr;*.pmr;*.xrf;*.iir;*.erf)| *.prf;*.crf;*.bbf;*.nof;*.nrf;*.trf;*.srf;*.smr;*.pmr;*.*xrf,;*.iir;*.erf|"
+                        + @"MOUSE results(*.prf;*.crf;*.bbf;*.nof;*.nrf;*.trf;*.srf;*.smr;*.pmr;*.xrf;*.iir;*.erf)|*.prf;*.crf;*.bbf;*.nof;*.nrf;*.trf;*.srf;*.smr;*.pmr;*.xrf;*.iir;*.erf|"
                         + @"MIKE 1D results(*.res1d)|*.res1d|" + @"EPANET results (*.res;*.ffr;*.whr)|*.res;*.ffr;*.whr|" + @"External time series (*.dfs0)|*.dfs0|" + @"All file (*.*)|*.*",
                 RestoreDirectory = true,
                 Multiselect = false
-            };
-            if (dlg.ShowDialog() != DialogResult.OK) return null;
+            })
+            {
+                if (dlg.ShowDialog() != DialogResult.OK) return null;
 
-            return dlg.FileNames.FirstOrDefault();
+                return dlg.FileNames.FirstOrDefault();
+            }
         }
         /// <summary>
         /// Any failure while adding is reported with a generic message and the tree is left as
@@ -240,7 +242,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                     message += string.Format("\n{0}\t{1}\t{2}", Properties.Resources.TsFileTree_Compare_TimeSteps_End, endDate1.ToString("G"), endDate2.ToString("G"));
                 if (dCount > 1)
                     message += string.Format("\n{0}\t{1}\t\t{2}", Properties.Resources.TsFileTree_Compare_TimeSteps_Count, tsCount1, tsCount2);
-                if (endDate1 < beginDate2)
+                if (endDate1 < beginDate2 || endDate2 < beginDate1)
                     message += string.Format("\n\n{0}", Properties.Resources.TsFileTree_Compare_TimeSteps_NoOverlapping);
                 message += "\n\n" + Properties.Resources.TsFileTree_Compare_Continue;
                 if (MessageBox.Show(message, Properties.Resources.TsFileTree_Compare_Title,
@@ -303,10 +305,18 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             // added to the tree only after the wait form is closed.
             SplashScreenManager.ShowForm(typeof(LoadWaitForm), true, true);
             SplashScreenManager.Default.SetWaitFormDescription(Properties.Resources.TsFileTree_Compare_Working);
-            // Both files are read starting from file 1's first step (converted to 0-based). The
-            // count is the number of overlapping steps found above, not either file's own count.
-            Result1DEx.CompareResults(resultFile1, resultFile2, tsFile1.FileProperties.FirstTimeStep - 1, tsFile1.FileProperties.FirstTimeStep - 1, timeSteps.Count, resultFullName, logFile, dataTypes, timeSteps);
-            SplashScreenManager.CloseForm(false);
+            // Both files are read from the first overlapping step found above (converted to
+            // 0-based), so the values line up with timeSteps. The count is the number of
+            // overlapping steps, not either file's own count.
+            var overlapStart = Math.Max(tsFile1.FileProperties.FirstTimeStep, tsFile2.FileProperties.FirstTimeStep) - 1;
+            try
+            {
+                Result1DEx.CompareResults(resultFile1, resultFile2, overlapStart, overlapStart, timeSteps.Count, resultFullName, logFile, dataTypes, timeSteps);
+            }
+            finally
+            {
+                SplashScreenManager.CloseForm(false);
+            }
             treeViewTsFile.AddFile(resultFullName, null, true, fileName);
         }
 
@@ -437,10 +447,12 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             var fileProps = fileNodes.Select(fNode => fNode.FileProperties).ToList();
             var defDataType = tsFile != null ? tsFile.DataTypesContained.Keys.FirstOrDefault() : null;
             var presenter = new DialogAddResultMapPresenter(fileProps, tsFile, defDataType);
-            var dlg = new DialogAddResultMap(presenter);
-            if (DialogResult.OK == dlg.ShowDialog())
+            using (var dlg = new DialogAddResultMap(presenter))
             {
-                return new List<ResultMapLayer>() { presenter.GetSelected() };
+                if (DialogResult.OK == dlg.ShowDialog())
+                {
+                    return new List<ResultMapLayer>() { presenter.GetSelected() };
+                }
             }
             return new List<ResultMapLayer>();
         }
@@ -453,9 +465,11 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             var defFileProp = tsFile;
             var defDataType = defFileProp != null ? defFileProp.DataTypesContained.Keys.FirstOrDefault() : null;
             var presenter = new DialogAddTSItemsPresenter(fileProps, defFileProp, defDataType);
-            var dlg = new DialogAddTSItems(presenter, this);
-            // A cancelled dialog yields an empty list, never null.
-            return DialogResult.OK == dlg.ShowDialog(this) ? presenter.SelectedTsId : new List<TsDataId>();
+            using (var dlg = new DialogAddTSItems(presenter, this))
+            {
+                // A cancelled dialog yields an empty list, never null.
+                return DialogResult.OK == dlg.ShowDialog(this) ? presenter.SelectedTsId : new List<TsDataId>();
+            }
         }
 
         /// <summary>

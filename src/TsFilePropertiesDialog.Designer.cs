@@ -171,7 +171,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 			// 
 			// dateTimePickerEnd
 			// 
-			this.dateTimePickerEnd.CustomFormat = "yyyy-mm-dd hh:mm:ss";
+			this.dateTimePickerEnd.CustomFormat = "yyyy-MM-dd HH:mm:ss";
 			this.dateTimePickerEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.dateTimePickerEnd.Location = new System.Drawing.Point(191, 53);
 			this.dateTimePickerEnd.Name = "dateTimePickerEnd";
@@ -180,7 +180,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 			// 
 			// dateTimePickerBegin
 			// 
-			this.dateTimePickerBegin.CustomFormat = "yyyy-mm-dd hh:mm:ss";
+			this.dateTimePickerBegin.CustomFormat = "yyyy-MM-dd HH:mm:ss";
 			this.dateTimePickerBegin.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
 			this.dateTimePickerBegin.Location = new System.Drawing.Point(191, 16);
 			this.dateTimePickerBegin.Name = "dateTimePickerBegin";

@@ -235,9 +235,9 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             var fProps = _fileProperties;
             if (!chbUseMapSelection.Checked)
             {
-                // Without map selection, the selection is worked out in a throwaway object, so
-                // _fileProperties is left unchanged until OK.
-                fProps = new TsFileProperties();
+                // Without map selection, the selection is worked out in a throwaway object with the
+                // file's dates, so _fileProperties is left unchanged until OK.
+                fProps = new TsFileProperties { DateTimes = _fileProperties.DateTimes };
                 SaveUi2Data(fProps);
             }
             var selectionData = new SelectionData(null, fProps.Selection);

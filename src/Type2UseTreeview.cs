@@ -62,9 +62,9 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 
         private void Type2UseTreeview_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            // Only user clicks cascade. The Checked assignments below raise AfterCheck with
-            // TreeViewAction.Unknown, so they return here instead of recursing.
-            if (e.Action != TreeViewAction.ByMouse)
+            // Only the user's mouse clicks and key presses cascade. The Checked assignments below
+            // raise AfterCheck with TreeViewAction.Unknown, so they return here instead of recursing.
+            if (e.Action == TreeViewAction.Unknown)
                 return;
 
             var oTreeNode = e.Node;
@@ -137,10 +137,11 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                 var dependOn = depends.Any(t => t.Equal2D(tItem));
                 if (dependOn)
                 {
-                    // A dependent can be cleared here but never checked. With several
-                    // dependencies, the last one visited decides its colour.
+                    // A dependent can be cleared here but never checked. It stays gray while any of
+                    // its dependencies is cleared.
                     tItemNode.Checked = tItemNode.Checked && tNode.Checked; //only false from true
-                    tItemNode.ForeColor = tNode.Checked ? Color.Black : Color.Gray;
+                    var dependencyCleared = tItemNodes.Any(n => !n.Checked && depends.Any(t => t.Equal2D(n.Tag as TsItemSet)));
+                    tItemNode.ForeColor = dependencyCleared ? Color.Gray : Color.Black;
                 }
             }
         }
@@ -197,8 +198,9 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             }
 
             // Applies greying from the initial choices, since setting Checked above raises no
-            // mouse-driven AfterCheck.
+            // mouse-driven AfterCheck, then lets the group boxes follow the cleared items.
             CheckDependency();
+            UpdateParentNodeCheckState();
         }
 
         public void Save2Data(IDictionary<TsItemSet, bool> types2Use)

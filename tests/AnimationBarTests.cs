@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using LANNOLOR.MapSuite.DesktopEdition;
 using LANNOLOR.Services;
 using Xunit;
 
@@ -147,6 +148,34 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
 
             Assert.Equal(6, AnimateService.Instance.TimeAxes[file].Count);
             Assert.Equal(6, _bar.TotalTimeSteps);
+
+            AnimateService.Instance.OnApplyAxesChange(new Dictionary<string, TsTimeAxis> { { file, new TsTimeAxis() } });
+            ResultDataAcessor.Instance.UpdateAnimateAxes(new[] { "not animated", file });
+            Assert.Equal(6, AnimateService.Instance.TimeAxes[file].Count);
+        }
+    }
+
+    public class DisposedAnimationBarTests
+    {
+        [Fact]
+        public void ADisposedBarIsLeftOutOfTheAnimation()
+        {
+            var form = new Form();
+            form.Controls.Add(new AnimationBar());
+            form.Show();
+            form.Dispose();
+            var finished = false;
+            EventHandler onFinished = (sender, e) => finished = true;
+            AsyncAnimationManager.AnimationFinished += onFinished;
+            AnimateService.Instance.TimeAxes.Clear();
+
+            AnimateService.Instance.OnApplyAxesChange(new Dictionary<string, TsTimeAxis> { { "animated", new TsTimeAxis { new DateTime(2024, 1, 1) } } });
+            AnimateService.Instance.OnAnimationStateChanged(AnimateState.Playing);
+            Ui.PumpUntil(() => finished);
+            AsyncAnimationManager.AnimationFinished -= onFinished;
+            AnimateService.Instance.OnAnimationStateChanged(AnimateState.Stopped);
+
+            Assert.True(finished);
         }
     }
 }

@@ -53,6 +53,26 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
         }
 
         [Fact]
+        public void BothFilesAreReadFromTheFirstStepOfTheOverlap()
+        {
+            var node1 = Tree.AddFile(TestFiles.Write(".res1d", 6), null);
+            var file2 = TestFiles.Write(".res1d", 6);
+            File.WriteAllLines(file2, File.ReadAllLines(file2).Select(l => l.StartsWith("2024") ? l.Substring(0, l.IndexOf('\t')) + "\t0" + l.Substring(l.IndexOf('\t', l.IndexOf('\t') + 1)) : l));
+            var node2 = Tree.AddFile(file2, null);
+            var properties2 = ((TsFileNode)node2.Tag).FileProperties;
+            properties2.UseFullTime = false;
+            properties2.FirstTimeStep = 3;
+            properties2.BeginDate = properties2.DateTimes[2];
+
+            Ui.AnswerMessageBox(DialogResult.Yes);
+            Compare(node1, node2);
+
+            var compared = new ResultDatasetRes1D(((TsFileNode)Tree.Nodes[2].Tag).FilePath);
+            Assert.Equal(new[] { 2, 3, 4, 5 }, compared.GetDateTimes(true).Select(dt => dt.Hour));
+            Assert.Equal(new[] { 2.0, 3.0, 4.0, 5.0 }, compared.GetValues(compared.GetTsItemSet().First(), "R1"));
+        }
+
+        [Fact]
         public void NoCommonDataTypeWritesNothing()
         {
             var node1 = Tree.AddFile(TestFiles.Write(".res1d", 3), null);

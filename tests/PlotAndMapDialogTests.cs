@@ -69,7 +69,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
             var target = new TsFileProperties { FilePath = "a.res1d" };
             target.DataTypesContained.Add(level, true);
 
-            var presenter = new DialogAddResultMapPresenter(new[] { dfs0, res1D, eqTable }, target, level);
+            var presenter = new DialogAddResultMapPresenter(new[] { eqTable, dfs0, res1D }, target, level);
 
             Assert.Equal(new[] { dfs0, res1D }, presenter.GetTsFileList());
             Assert.Equal(1, presenter.SelectedFileIndex());

@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LANNOLOR.ResultPresenter.ResultDataService.Interface;
+using LANNOLOR.ResultPresenter.ResultTocControl.Interface;
 using LANNOLOR.ResultPresenter.ResultTocControl.Interface.TreeNodeData;
+using LANNOLOR.Services;
 using Xunit;
 
 namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
@@ -91,10 +94,60 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl.Tests
             Assert.Equal(new[] { true, false, true }, properties.DataTypesContained.Values);
         }
 
-        private static void ClickCheckBox(TreeView tree, TreeNode node)
+        [Fact]
+        public void ADataTypeDerivedFromTwoStaysGreyUntilBothAreChecked()
+        {
+            var a = new TsItemSet { Id = "A" };
+            var b = new TsItemSet { Id = "B" };
+            var derived = new TsItemSet { Id = "Derived" };
+            derived.Dependency.Add(a);
+            derived.Dependency.Add(b);
+            var tree = new Type2UseTreeview();
+            tree.SetupTypeTree(new Dictionary<TsItemSet, bool> { { a, false }, { b, true }, { derived, false } });
+            var nodes = tree.Nodes[0].Nodes;
+            Assert.Equal(Color.Gray, nodes[2].ForeColor);
+
+            nodes[0].Checked = true;
+            ClickCheckBox(tree, nodes[0], TreeViewAction.ByKeyboard);
+            Assert.Equal(Color.Black, nodes[2].ForeColor);
+        }
+
+        [Fact]
+        public void ShowInMapShowsTheChosenSelectionAndLeavesTheFileAlone()
+        {
+            var properties = ResultDataAcessor.Instance.OpenResultFile(TestFiles.Write(".res1d", 3));
+            SelectionData shown = null;
+            EventHandler<EventArgs<IList<string>>> names = (sender, e) => e.Value.Add("upstream");
+            EventHandler<EventArgs<SelectionData>> get = (sender, e) => e.Value.Data = new List<string> { e.Value.Id + ":N1" };
+            EventHandler<EventArgs<SelectionData>> show = (sender, e) => shown = e.Value;
+            SelectionService.Instance.GetSelectionIDs += names;
+            SelectionService.Instance.GetSelection += get;
+            SelectionService.Instance.ShowSelection += show;
+            try
+            {
+                using (var dlg = new TsFilePropertiesDialog(properties))
+                {
+                    dlg.Show();
+                    Find<GroupBox>(dlg, "groupBoxElementSelection").Visible = true;
+                    Find<ComboBox>(dlg, "cbbSelectionList").SelectedIndex = 1;
+                    Find<Button>(dlg, "buttonShowInMap").PerformClick();
+                }
+            }
+            finally
+            {
+                SelectionService.Instance.GetSelectionIDs -= names;
+                SelectionService.Instance.GetSelection -= get;
+                SelectionService.Instance.ShowSelection -= show;
+            }
+
+            Assert.Equal(new[] { "upstream:N1" }, shown.Data);
+            Assert.False(properties.UseElementSlection);
+        }
+
+        private static void ClickCheckBox(TreeView tree, TreeNode node, TreeViewAction action = TreeViewAction.ByMouse)
         {
             typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(tree, new object[] { new TreeViewEventArgs(node, TreeViewAction.ByMouse) });
+                .Invoke(tree, new object[] { new TreeViewEventArgs(node, action) });
         }
     }
 }
