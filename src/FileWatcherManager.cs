@@ -12,12 +12,12 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
     /// </summary>
     public class FileWatcherManager
     {
-        private static FileWatcherManager _manger;
+        private static FileWatcherManager _manager;
         private readonly Dictionary<string, Dictionary<string, FileSystemWatcher>> _folderExtensionWatcher = new Dictionary<string, Dictionary<string, FileSystemWatcher>>();
 
         private readonly List<string> _filesWatched = new List<string>();
 
-        private readonly Dictionary<string, FileSystemWatcher> _fileWaterDic = new Dictionary<string, FileSystemWatcher>();
+        private readonly Dictionary<string, FileSystemWatcher> _fileWatcherDic = new Dictionary<string, FileSystemWatcher>();
 
         public event EventHandler<EventArgs<string>> FileChanged;
 
@@ -30,14 +30,14 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
         public static FileWatcherManager Instance
         {
             // The instance is created lazily on first use, with no locking.
-            get { return _manger ?? (_manger = new FileWatcherManager()); }
+            get { return _manager ?? (_manager = new FileWatcherManager()); }
         }
 
         /// <summary>
         /// With noExtension the filter is the exact file name; otherwise fileFilter is an extension
         /// such as ".res", which becomes "*.res".
         /// </summary>
-        private FileSystemWatcher _NewFileWatcher(string fileFolder, string fileFilter, bool noExtension = false)
+        private FileSystemWatcher NewFileWatcher(string fileFolder, string fileFilter, bool noExtension = false)
         {
             FileSystemWatcher fileWatcher = new FileSystemWatcher
                                                 {
@@ -111,7 +111,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             {
                 // Only paths that passed the full registration below are in this list, so the
                 // lookup finds the watcher shared by that path's folder and filter.
-                return _fileWaterDic[filePath];
+                return _fileWatcherDic[filePath];
             }
 
             string fileFolder = Path.GetDirectoryName(filePath);
@@ -161,7 +161,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 
             if (isNewFilter)
             {
-                watcher = _NewFileWatcher(fileFolder, fileFilter, noExtension);
+                watcher = NewFileWatcher(fileFolder, fileFilter, noExtension);
                 folderDic.Add(fileFilter, watcher);
             }
 
@@ -171,9 +171,9 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             {
                 _filesWatched.Add(filePath);
             }
-            if(watcher != null && !_fileWaterDic.ContainsKey(filePath))
+            if(watcher != null && !_fileWatcherDic.ContainsKey(filePath))
             {
-                _fileWaterDic.Add(filePath, watcher);
+                _fileWatcherDic.Add(filePath, watcher);
             }
             return watcher;
         }
@@ -187,9 +187,9 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                 // are still watched.
                 _filesWatched.Remove(filePath);
                 string extension = Path.GetExtension(filePath);
-                string filefolder = Path.GetDirectoryName(filePath);
+                string fileFolder = Path.GetDirectoryName(filePath);
 
-                if (String.IsNullOrEmpty(filefolder))
+                if (String.IsNullOrEmpty(fileFolder))
                 {
                     return;
                 }
@@ -197,10 +197,10 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                 if (!String.IsNullOrEmpty(extension))
                 {
                     //if more than one file uses the same filter
-                    string files = _filesWatched.Find(x => Path.GetExtension(x) == extension && Path.GetDirectoryName(x) == filefolder);
-                    if (String.IsNullOrEmpty(files))
+                    string otherFile = _filesWatched.Find(x => Path.GetExtension(x) == extension && Path.GetDirectoryName(x) == fileFolder);
+                    if (String.IsNullOrEmpty(otherFile))
                     {
-                        watcher = _folderExtensionWatcher[filefolder][extension];
+                        watcher = _folderExtensionWatcher[fileFolder][extension];
                     }
                 }
                 else
@@ -210,7 +210,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                     {
                         return;
                     }
-                    watcher = _folderExtensionWatcher[filefolder][extension];
+                    watcher = _folderExtensionWatcher[fileFolder][extension];
                 }              
 
                 if (watcher != null)
@@ -222,12 +222,12 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                     watcher.Dispose();
                     // The watcher is taken out of the folder map, so the next GetWatcher for this
                     // folder and extension creates a new one.
-                    _folderExtensionWatcher[filefolder].Remove(extension);
+                    _folderExtensionWatcher[fileFolder].Remove(extension);
                 }
 
-                if (_fileWaterDic.ContainsKey(filePath))
+                if (_fileWatcherDic.ContainsKey(filePath))
                 {
-                    _fileWaterDic.Remove(filePath);
+                    _fileWatcherDic.Remove(filePath);
                 }
             }
         }
@@ -241,20 +241,20 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 
             foreach (KeyValuePair<string, Dictionary<string, FileSystemWatcher>> pair in _folderExtensionWatcher)
             {
-                foreach (var extensionWaterDic in pair.Value)
+                foreach (var extensionWatcher in pair.Value)
                 {
-                    if(extensionWaterDic.Value != null)
+                    if(extensionWatcher.Value != null)
                     {
-                        extensionWaterDic.Value.Changed -= watcher_Changed;
-                        extensionWaterDic.Value.Deleted -= watcher_Changed;
-                        extensionWaterDic.Value.Renamed -= watcher_Renamed;
-                        extensionWaterDic.Value.Dispose();
+                        extensionWatcher.Value.Changed -= watcher_Changed;
+                        extensionWatcher.Value.Deleted -= watcher_Changed;
+                        extensionWatcher.Value.Renamed -= watcher_Renamed;
+                        extensionWatcher.Value.Dispose();
                     } 
                 }               
                 pair.Value.Clear(); 
             }
             _folderExtensionWatcher.Clear();
-            _fileWaterDic.Clear();
+            _fileWatcherDic.Clear();
         }
     }
 }
