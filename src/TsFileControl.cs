@@ -109,24 +109,24 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             var validTsFileSelect = hitNode != null && (hitNode.Tag is TsFileNode);
             var fileFolderSelect = hitNode != null && (hitNode.Tag is TsFolderNode);
             var enableProperties = validTsFileSelect && ((TsFileNode)hitNode.Tag).Valid;
-            var menuBrowserRepairSource = validTsFileSelect && !((TsFileNode)hitNode.Tag).Valid;
+            var showRepairSource = validTsFileSelect && !((TsFileNode)hitNode.Tag).Valid;
 
             // Move and Remove apply to both folders and file nodes. Rename applies to folders
             // only.
-            var showMenuMove = fileFolderSelect ? true : validTsFileSelect;
+            var showMenuMove = fileFolderSelect || validTsFileSelect;
             menuMoveBottom.Visible = showMenuMove;
             menuMoveTop.Visible = showMenuMove;
             menuMoveDown.Visible = showMenuMove;
             menuMoveUp.Visible = showMenuMove;
             toolStripSeparator1.Visible = showMenuMove;
-            menuRemove.Visible = fileFolderSelect ? true : validTsFileSelect;
+            menuRemove.Visible = fileFolderSelect || validTsFileSelect;
             menuRename.Visible = fileFolderSelect;
 
             menuProperties.Visible = enableProperties;
             menuDisplaydata.Visible = false;
             menuAddFile.Visible = false;
-            menuItemRepairDataSource.Visible = menuBrowserRepairSource;
-            menuItemBrowseForFile.Visible = menuBrowserRepairSource;
+            menuItemRepairDataSource.Visible = showRepairSource;
+            menuItemBrowseForFile.Visible = showRepairSource;
 
             var target = GetTargetResult(hitNode);
             menuNewTSPlot.Visible = target != null;
@@ -226,19 +226,18 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             var endDate2 = tsFile2.FileProperties.EndDate;
             var tsCount1 = tsFile1.FileProperties.LastTimeStep - tsFile1.FileProperties.FirstTimeStep + 1;
             var tsCount2 = tsFile2.FileProperties.LastTimeStep - tsFile2.FileProperties.FirstTimeStep + 1;
-            var beginInput1 = (beginDate1 - beginDate2);
-            var beginSpan1 = TimeSpan.FromTicks(Math.Abs(beginInput1.Ticks));
-            var beginSpan2 = TimeSpan.FromTicks(Math.Abs((endDate1 - endDate2).Ticks));
+            var beginSpan = TimeSpan.FromTicks(Math.Abs((beginDate1 - beginDate2).Ticks));
+            var endSpan = TimeSpan.FromTicks(Math.Abs((endDate1 - endDate2).Ticks));
             var dCount = Math.Abs(tsCount1 - tsCount2);
             // Files count as aligned when start and end differ by at most one second and step
             // counts by at most one. Otherwise the user is shown the differences and must answer
             // Yes (No is the default) to go on.
-            if (beginSpan1.TotalSeconds > 1 || beginSpan2.TotalSeconds > 1 || dCount > 1)
+            if (beginSpan.TotalSeconds > 1 || endSpan.TotalSeconds > 1 || dCount > 1)
             {
                 var message = Properties.Resources.TsFileTree_Compare_TimeSteps_Message;
-                if (beginSpan1.TotalSeconds > 1)
+                if (beginSpan.TotalSeconds > 1)
                     message += string.Format("\n{0}\t{1}\t{2}", Properties.Resources.TsFileTree_Compare_TimeSteps_Start, beginDate1.ToString("G"), beginDate2.ToString("G"));
-                if (beginSpan2.TotalSeconds > 1)
+                if (endSpan.TotalSeconds > 1)
                     message += string.Format("\n{0}\t{1}\t{2}", Properties.Resources.TsFileTree_Compare_TimeSteps_End, endDate1.ToString("G"), endDate2.ToString("G"));
                 if (dCount > 1)
                     message += string.Format("\n{0}\t{1}\t\t{2}", Properties.Resources.TsFileTree_Compare_TimeSteps_Count, tsCount1, tsCount2);
@@ -421,7 +420,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
         {
             if (hitNode == null) return null;
 
-            TsFileNode fileNode = hitNode.Tag is TsFileNode ? hitNode.Tag as TsFileNode : null;
+            TsFileNode fileNode = hitNode.Tag as TsFileNode;
             TsItemSet itemSet = null;
             if (hitNode.Tag is TsItemSet)
             {
@@ -462,9 +461,8 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             var tocData = treeViewTsFile.ExportData();
             var fileNodes = TsFileNodeEx.GetAllTsFileNodes(tocData);
             var fileProps = fileNodes.Select(fNode => fNode.FileProperties).ToList();
-            var defFileProp = tsFile;
-            var defDataType = defFileProp != null ? defFileProp.DataTypesContained.Keys.FirstOrDefault() : null;
-            var presenter = new DialogAddTSItemsPresenter(fileProps, defFileProp, defDataType);
+            var defDataType = tsFile != null ? tsFile.DataTypesContained.Keys.FirstOrDefault() : null;
+            var presenter = new DialogAddTSItemsPresenter(fileProps, tsFile, defDataType);
             using (var dlg = new DialogAddTSItems(presenter, this))
             {
                 // A cancelled dialog yields an empty list, never null.
