@@ -41,7 +41,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             this.tButtonRun = new System.Windows.Forms.ToolStripButton();
             this.tButtonPause = new System.Windows.Forms.ToolStripButton();
             this.tButtonStop = new System.Windows.Forms.ToolStripButton();
-            this.tButtomNext = new System.Windows.Forms.ToolStripButton();
+            this.tButtonNext = new System.Windows.Forms.ToolStripButton();
             this.tButtonRewind = new System.Windows.Forms.ToolStripButton();
             this.tButtonFaster = new System.Windows.Forms.ToolStripButton();
             this.tButtonSlower = new System.Windows.Forms.ToolStripButton();
@@ -58,7 +58,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             this.tButtonRun,
             this.tButtonPause,
             this.tButtonStop,
-            this.tButtomNext,
+            this.tButtonNext,
             this.tButtonRewind,
             this.tButtonFaster,
             this.tButtonSlower,
@@ -108,14 +108,14 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             this.tButtonStop.Size = new System.Drawing.Size(23, 22);
             this.tButtonStop.Text = "stop";
             // 
-            // tButtomNext
+            // tButtonNext
             // 
-            this.tButtomNext.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tButtomNext.Image = global::LANNOLOR.ResultPresenter.ResultTocControl.Properties.Resources.AnimNext;
-            this.tButtomNext.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tButtomNext.Name = "tButtomNext";
-            this.tButtomNext.Size = new System.Drawing.Size(23, 22);
-            this.tButtomNext.Text = "next step";
+            this.tButtonNext.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.tButtonNext.Image = global::LANNOLOR.ResultPresenter.ResultTocControl.Properties.Resources.AnimNext;
+            this.tButtonNext.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tButtonNext.Name = "tButtonNext";
+            this.tButtonNext.Size = new System.Drawing.Size(23, 22);
+            this.tButtonNext.Text = "next step";
             // 
             // tButtonRewind
             // 
@@ -179,7 +179,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
         private System.Windows.Forms.ToolStripButton tButtonRun;
         private System.Windows.Forms.ToolStripButton tButtonPause;
         private System.Windows.Forms.ToolStripButton tButtonStop;
-        private System.Windows.Forms.ToolStripButton tButtomNext;
+        private System.Windows.Forms.ToolStripButton tButtonNext;
         private System.Windows.Forms.ToolStripButton tButtonRewind;
         private System.Windows.Forms.ToolStripButton tButtonFaster;
         private System.Windows.Forms.ToolStripButton tButtonSlower;

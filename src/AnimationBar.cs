@@ -49,33 +49,33 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
         {
             add
             {
-                var EventHandler = AnimationButtonStatusChangeHandler;
+                var currentHandler = AnimationButtonStatusChangeHandler;
                 EventHandler<EventArgs<IDictionary<AniBarButton, bool>>> compareBase;
                 // Lock-free update: combine onto the snapshot and publish only if no other thread
                 // replaced the field meanwhile; otherwise retry with the value CompareExchange
                 // returned.
                 do
                 {
-                    compareBase = EventHandler;
+                    compareBase = currentHandler;
                     EventHandler<EventArgs<IDictionary<AniBarButton, bool>>> newEventHandle =
                         (EventHandler<EventArgs<IDictionary<AniBarButton, bool>>>) Delegate.Combine(compareBase, value);
-                    EventHandler = System.Threading.Interlocked.CompareExchange(ref AnimationButtonStatusChangeHandler, newEventHandle, compareBase);
-                } while (EventHandler != compareBase);
+                    currentHandler = System.Threading.Interlocked.CompareExchange(ref AnimationButtonStatusChangeHandler, newEventHandle, compareBase);
+                } while (currentHandler != compareBase);
             }
 
             remove
             {
-                var EventHandler = AnimationButtonStatusChangeHandler;
+                var currentHandler = AnimationButtonStatusChangeHandler;
                 EventHandler<EventArgs<IDictionary<AniBarButton, bool>>> compareBase;
                 // Same compare-and-swap loop as add, using Delegate.Remove so a concurrent add or
                 // remove is never lost.
                 do
                 {
-                    compareBase = EventHandler;
+                    compareBase = currentHandler;
                     EventHandler<EventArgs<IDictionary<AniBarButton, bool>>> newEventHandle =
                         (EventHandler<EventArgs<IDictionary<AniBarButton, bool>>>)Delegate.Remove(compareBase, value);
-                    EventHandler = System.Threading.Interlocked.CompareExchange(ref AnimationButtonStatusChangeHandler, newEventHandle, compareBase);
-                } while (EventHandler != compareBase);
+                    currentHandler = System.Threading.Interlocked.CompareExchange(ref AnimationButtonStatusChangeHandler, newEventHandle, compareBase);
+                } while (currentHandler != compareBase);
             }
         }
         #endregion
@@ -99,7 +99,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
                 {tButtonFaster,AniBarButton.Faster},
                 {tButtonSlower,AniBarButton.Slower},
                 {tButtonPrev,AniBarButton.Previous},
-                {tButtomNext,AniBarButton.Next},
+                {tButtonNext,AniBarButton.Next},
                 {tButtonRewind,AniBarButton.Back2Start},
             };
 
@@ -176,7 +176,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             tButtonPause.Enabled = _isTimerRunning;
             tButtonRewind.Enabled = tButtonRun.Enabled && cStepIndex > 1;
             tButtonStop.Enabled = _isTimerRunning || AnimateService.Instance.AnimationState == AnimateState.Paused;
-            tButtomNext.Enabled = tButtonRun.Enabled && cStepIndex < TotalTimeSteps;
+            tButtonNext.Enabled = tButtonRun.Enabled && cStepIndex < TotalTimeSteps;
             tButtonPrev.Enabled = tButtonRun.Enabled && cStepIndex > 1;
             tButtonSlower.Enabled = _isTimerRunning;
             tButtonFaster.Enabled = _isTimerRunning;
