@@ -48,8 +48,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 
         private void cbbGroup_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int g = cbbGroup.SelectedIndex;
-            if (g >= 0)
+            if (cbbGroup.SelectedIndex >= 0)
             {
                 var group = (NetElementGroup)cbbGroup.SelectedItem;
                 cbbTsItem.DataSource = _presenter.GetTsitemList(group);
@@ -163,8 +162,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             // 
             // buttonAdd
             // 
-            this.buttonAdd.Location = new System.
-                                     Drawing.Point(100, 384);
+            this.buttonAdd.Location = new System.Drawing.Point(100, 384);
             this.buttonAdd.Name = "buttonAdd";
             this.buttonAdd.Size = new System.Drawing.Size(50, 23);
             this.buttonAdd.TabIndex = 15;

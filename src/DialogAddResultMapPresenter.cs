@@ -126,8 +126,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 
         public override IList<TsFileProperties> GetTsFileList()
         {
-            var filesList = TSFilesOpened.Where(tsFile => tsFile.TsType == TsFileType.TimeSeries || tsFile.TsType == TsFileType.MultiLineResult).ToList();
-            return filesList;
+            return TSFilesOpened.Where(tsFile => tsFile.TsType == TsFileType.TimeSeries || tsFile.TsType == TsFileType.MultiLineResult).ToList();
         }
 
         public ResultMapLayer GetSelected()
