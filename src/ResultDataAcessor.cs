@@ -186,7 +186,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
         {
             IResultDataset resultDataset = null;
             var properties = new TsFileProperties { FilePath = file };
-            if (File.Exists(@file))
+            if (File.Exists(file))
             {
                 // Extensions are matched case-insensitively; .res1d, .prf and .crf all load as
                 // Res1D, and their times come from the file header.

@@ -14,7 +14,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
         #region "fields, constructor"
 
         private bool _loaded;
-        private bool _synchroningDate;
+        private bool _synchronizingDate;
         private readonly TsFileProperties _fileProperties;
 
         public TsFilePropertiesDialog(TsFileProperties fileProperties)
@@ -49,7 +49,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             var fromDateTimePicker = sender as DateTimePicker;
             // Skips changes raised by the spinner handler and any raised during Load, before the
             // file's date list has been applied to the controls.
-            if (_synchroningDate || !_loaded || fromDateTimePicker == null) return;
+            if (_synchronizingDate || !_loaded || fromDateTimePicker == null) return;
             // check consistency between dateTimePickerBegin.Value and _fileProperties.DateTimes
             if (fromDateTimePicker.Value > _fileProperties.DateTimes.Last()) fromDateTimePicker.Value = _fileProperties.DateTimes.Last();
             if (fromDateTimePicker.Value < _fileProperties.DateTimes.First()) fromDateTimePicker.Value = _fileProperties.DateTimes.First();
@@ -70,13 +70,13 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
 
         /// <summary>
         /// Step spinner changed: moves both date pickers to the dates of the chosen steps.
-        /// _synchroningDate is set first so the picker ValueChanged events raised here return at
+        /// _synchronizingDate is set first so the picker ValueChanged events raised here return at
         /// once and do not write back into the spinners.
         /// </summary>
         void numericUpDown_ValueChanged(object sender, EventArgs e)
         {
             if (!_loaded) return;
-            _synchroningDate = true;
+            _synchronizingDate = true;
             // check consistence between _fileProperties.DateTimes (and EndDate) and SpinnerValues
             dateTimePickerBegin.Value = _fileProperties.GetPeeringDate((int)numericUpDownBegin.Value);
             dateTimePickerEnd.Value = _fileProperties.GetPeeringDate((int)numericUpDownEnd.Value);
@@ -84,7 +84,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             dateTimePickerEnd.MinDate = dateTimePickerBegin.Value;
             numericUpDownBegin.Maximum = numericUpDownEnd.Value;
             numericUpDownEnd.Minimum = numericUpDownBegin.Value;
-            _synchroningDate = false;
+            _synchronizingDate = false;
         }
 
         private void TsFilePropertiesDialog_Load(object sender, EventArgs e)
@@ -186,7 +186,7 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
             // Only EqTable and HD files need at least one checked data type from the Hydraulic
             // group. Other types pass with no data types selected.
             if ((fProp.TsType == TsFileType.EqTable) ||(fProp.TsType == TsFileType.HD))
-            if (!dataTypesContained.Any((i => i.Value && i.Key.TypeGroup == TsItemSet.Group.Hydraulic)))
+            if (!dataTypesContained.Any(i => i.Value && i.Key.TypeGroup == TsItemSet.Group.Hydraulic))
             {
                 MessageBox.Show(this,
                     Properties.Resources.TsFilePropertiesDialog_CheckProperties_select_at_least_one_item_from_Hydraulic,

@@ -14,9 +14,9 @@ namespace LANNOLOR.ResultPresenter.ResultTocControl
     internal class Type2UseTreeview : TreeView
     {
         /// <summary>
-        /// Win32 WM_LBUTTONDBLCLK (0x0203).
+        /// Win32 WM_LBUTTONDBLCLK.
         /// </summary>
-        private const int WM_LBUTTONDBLCLK = 515;
+        private const int WM_LBUTTONDBLCLK = 0x0203;
 
         public Type2UseTreeview()
         {
